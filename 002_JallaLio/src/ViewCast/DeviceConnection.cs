@@ -40,6 +40,12 @@ namespace ViewCast
         private const int VCAST_DEVICE_DISCOVERY_PORT = 9999;
 
         /// <summary>
+        /// Where DeviceInitState and DeviceDiscovery send their datagrams: the whole local network
+        /// by default.
+        /// </summary>
+        public static IPAddress m_pBroadcastAddress = IPAddress.Broadcast;
+
+        /// <summary>
         /// Sends one broadcast from each local IPv4 address, so it leaves through every adapter.
         /// Errors on one address are ignored so the others still send. Errors from the host lookup
         /// reach the caller.
@@ -59,7 +65,7 @@ namespace ViewCast
                         sock = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                         sock.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, 1);
                         sock.Bind(new IPEndPoint(ip, VCAST_DEVICE_INIT_PORT));
-                        sock.SendTo(sendData, new IPEndPoint(IPAddress.Broadcast, VCAST_DEVICE_INIT_PORT));
+                        sock.SendTo(sendData, new IPEndPoint(m_pBroadcastAddress, VCAST_DEVICE_INIT_PORT));
                     }
                     catch (Exception)
                     {
@@ -111,7 +117,7 @@ namespace ViewCast
                         sock = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                         sock.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, 1);
                         sock.Bind(new IPEndPoint(ip, VCAST_DEVICE_DISCOVERY_PORT));
-                        sock.SendTo(sendData, new IPEndPoint(IPAddress.Broadcast, VCAST_DEVICE_DISCOVERY_PORT));
+                        sock.SendTo(sendData, new IPEndPoint(m_pBroadcastAddress, VCAST_DEVICE_DISCOVERY_PORT));
                     }
                     catch (Exception)
                     {

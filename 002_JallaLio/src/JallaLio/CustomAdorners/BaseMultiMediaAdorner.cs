@@ -9,11 +9,9 @@ using System.Drawing;
 using System.Windows.Ink;
 using JallaLio.Helpers;
 using JallaLio.Enums;
-using static JallaLio.CookingFood;
 using System.Runtime.ConstrainedExecution;
 using Rectangle = System.Drawing.Rectangle;
 using Size = System.Drawing.Size;
-using JallaLio.Classes.CustomAdorners;
 
 namespace JallaLio.CustomAdorners
 {

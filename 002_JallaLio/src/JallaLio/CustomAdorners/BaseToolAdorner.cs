@@ -1,4 +1,3 @@
-using CefSharp;
 using Dsafa.WpfColorPicker;
 using System;
 using System.Drawing;
@@ -6,15 +5,11 @@ using System.Windows;
 using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Media;
-using JallaLio.Classes.CustomAdorners;
 using JallaLio.Enums;
-using JallaLio.SafeRecords.SubRecords;
 using Point = System.Windows.Point;
-using JallaLio.Services.Service_External_Library_Helpers;
 using ColorPickerDialog = Dsafa.WpfColorPicker.ColorPickerDialog;
 using Rectangle = System.Drawing.Rectangle;
 using Size = System.Drawing.Size;
-using JallaLio.Services.Service_InternalClasses;
 
 namespace JallaLio.CustomAdorners
 {

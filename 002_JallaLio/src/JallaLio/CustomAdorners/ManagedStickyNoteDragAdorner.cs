@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Documents;
 using System.Windows.Media;
-using JallaLio.Classes.CustomAdorners;
 using JallaLio.Enums;
 using JallaLio.Helpers;
 

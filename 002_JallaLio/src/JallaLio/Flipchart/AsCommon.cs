@@ -772,13 +772,10 @@ namespace JallaLio.Flipchart
                     return "asIsConnector";
                 case AsShapePropertyId.asQuestionTag:
                     return "asQuestionTag";
-                // These two names start with an upper-case "A", while the enum members and every
-                // other entry start with "as". Anything that matches this output case-sensitively
-                // must use "AsEndAPos" and "AsEndBPos".
                 case AsShapePropertyId.asEndAPos:
-                    return "AsEndAPos";
+                    return "asEndAPos";
                 case AsShapePropertyId.asEndBPos:
-                    return "AsEndBPos";
+                    return "asEndBPos";
                 case AsShapePropertyId.asRewardSound:
                     return "asRewardSound";
                 case AsShapePropertyId.asRewardSoundLocation:

@@ -1,0 +1,9 @@
+using JallaLio.Enums;
+
+namespace JallaLio.CustomAdorners
+{
+    public interface ICustomAdorners
+    {
+        AdornerCategories Categories { get; }
+    }
+}

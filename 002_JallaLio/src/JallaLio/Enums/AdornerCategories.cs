@@ -1,0 +1,14 @@
+namespace JallaLio.Enums
+{
+    /// <summary>
+    /// The feature an adorner belongs to.
+    /// </summary>
+    public enum AdornerCategories
+    {
+        AVMedia,
+        StickyNote,
+        Text,
+        TextMove,
+        Tools
+    }
+}
