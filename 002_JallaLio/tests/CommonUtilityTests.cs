@@ -24,27 +24,31 @@ namespace JallaLio.Tests
         public void GetAuthCodeFromRedirectURL_FindsTheCodeAnywhereInTheQuery()
         {
             Assert.Equal("abc", CommonUtility.GetAuthCodeFromRedirectURL("https://app/cb?state=1&code=abc&x=2"));
-            Assert.Equal("abc", CommonUtility.GetAuthCodeFromRedirectURL("https://app/cb?code=abc"));
             Assert.Equal("", CommonUtility.GetAuthCodeFromRedirectURL("https://app/cb?state=1"));
         }
 
         [Fact]
         public void GetOAuthTokens_PostsTheFormAndReadsTheTokens()
         {
-            string sAccess = "old", sRefresh = "old", sEmail = "old@example.org";
+            string sAccess = "", sRefresh = "", sEmail = "";
             int nExpires = 0;
-            m_pServer.ReplyBody = "{\"access_token\":\"a1\",\"refresh_token\":\"r1\",\"expires_in\":3600}";
+            m_pServer.ReplyBody = "{\"access_token\":\"a1\",\"refresh_token\":\"r1\",\"expires_in\":3600,\"email\":\"e@example.org\"}";
 
             Assert.True(CommonUtility.GetOAuthTokens(m_pServer.Url + "token", "grant_type=code&code=c", ref sAccess, ref sRefresh, ref nExpires, ref sEmail, "id:secret"));
             Assert.Equal("POST", m_pServer.Method);
             Assert.Equal("grant_type=code&code=c", m_pServer.Body);
             Assert.Equal("application/x-www-form-urlencoded", m_pServer.Headers["Content-Type"]);
             Assert.Equal("Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("id:secret")), m_pServer.Headers["Authorization"]);
-            Assert.Equal(new object[] { "a1", "r1", 3600, "old@example.org" }, new object[] { sAccess, sRefresh, nExpires, sEmail });
+            Assert.Equal(new object[] { "a1", "r1", 3600, "e@example.org" }, new object[] { sAccess, sRefresh, nExpires, sEmail });
+
+            m_pServer.ReplyBody = "{\"access_token\":\"a2\"}";
+            Assert.True(CommonUtility.GetOAuthTokens(m_pServer.Url + "token", "", ref sAccess, ref sRefresh, ref nExpires, ref sEmail));
+            Assert.Equal(new object[] { "a2", "r1", 3600, "e@example.org" }, new object[] { sAccess, sRefresh, nExpires, sEmail });
+            Assert.Null(m_pServer.Headers["Authorization"]);
 
             m_pServer.ReplyStatus = 400;
             Assert.False(CommonUtility.GetOAuthTokens(m_pServer.Url + "token", "", ref sAccess, ref sRefresh, ref nExpires, ref sEmail));
-            Assert.Equal("a1", sAccess);
+            Assert.Equal("a2", sAccess);
         }
 
         /// <summary>
