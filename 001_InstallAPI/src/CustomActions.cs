@@ -48,6 +48,8 @@ namespace InstallAPI
         [SuppressUnmanagedCodeSecurity]
         [System.Runtime.InteropServices.DllImport("wtsapi32.dll", CharSet = System.Runtime.InteropServices.CharSet.Unicode, SetLastError = true)]
         static extern bool WTSQuerySessionInformation(IntPtr hServer, int sessionId, WTSInfoClass wtsInfoClass, out System.IntPtr ppBuffer, out uint pBytesReturned);
+        [System.Runtime.InteropServices.DllImport("wtsapi32.dll")]
+        static extern void WTSFreeMemory(IntPtr pMemory);
         /// <summary>
         /// Reads the user name of the active console session and also stores it in the NowUser
         /// property. Returns an empty string when the query fails, and NowUser is then left
@@ -64,6 +66,7 @@ namespace InstallAPI
             if (apiResult)
             {
                 session["NowUser"] = result = System.Runtime.InteropServices.Marshal.PtrToStringAuto(userNamePtr);
+                WTSFreeMemory(userNamePtr);
                 session.Log("GetCurrentAcitveUser-userName =" + session["NowUser"]);
             }
             return result;
@@ -271,7 +274,7 @@ namespace InstallAPI
                     System.IO.Directory.Delete(workPath, true);
 
                 //remove shortcuts pinned in taskbar
-                var filesToRemove = System.IO.Directory.GetFiles(tempPath).Where(s => s.Contains("Whiteboard") || s.Contains("myViewboard") || s.Contains("myViewBoard Whiteboard") || s.Contains("myViewBoard for Windows"));
+                var filesToRemove = (System.IO.Directory.Exists(tempPath) ? System.IO.Directory.GetFiles(tempPath) : new string[0]).Where(s => s.Contains("Whiteboard") || s.Contains("myViewboard") || s.Contains("myViewBoard Whiteboard") || s.Contains("myViewBoard for Windows"));
 
                 foreach (string file in filesToRemove)
                 {
@@ -516,7 +519,7 @@ namespace InstallAPI
 
             if (File.Exists(regFilePath))
                 File.Delete(regFilePath);
-            var filesToRemove = Directory.GetFiles(tempFolder).Where(s => s.Contains("Whiteboard") || s.Contains("myViewboard") || s.Contains("myViewBoard Whiteboard") || s.Contains("myViewBoard for Windows"));
+            var filesToRemove = (Directory.Exists(tempFolder) ? Directory.GetFiles(tempFolder) : new string[0]).Where(s => s.Contains("Whiteboard") || s.Contains("myViewboard") || s.Contains("myViewBoard Whiteboard") || s.Contains("myViewBoard for Windows"));
 
 
             foreach (string file in filesToRemove)
@@ -614,8 +617,10 @@ namespace InstallAPI
                             name, valueKind, regKey.GetValue(name));
                         break;
                 }
+                file.Close();
                
             }
+            regKey.Close();
         }
 
         /// <summary>
@@ -659,8 +664,10 @@ namespace InstallAPI
                                 name, valueKind, regKey.GetValue(name));
                             break;
                     }
+                    file.Close();
                 }
             }
+            regKey.Close();
             // The folder is removed afterwards, so a later call finds nothing and returns at once.
             if (Directory.Exists(folder))
                 Directory.Delete(folder, true);

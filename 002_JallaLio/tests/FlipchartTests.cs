@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
 using System.IO;
 using JallaLio.Flipchart;
 using Xunit;
@@ -66,6 +68,39 @@ namespace JallaLio.Tests
                 " </node>\n" +
                 "</node>\n",
                 AsCommon.ToString(pRoot, pParser.NodeIdToTypeIdMap, 0));
+        }
+
+        [Fact]
+        public void ParsePath_ReadsAReadOnlyNodeFile()
+        {
+            string sPath = Path.GetTempFileName();
+            File.WriteAllBytes(sPath, NodeFile());
+            File.SetAttributes(sPath, FileAttributes.ReadOnly);
+            // Root may still write a read-only file; the immutable flag stops that too.
+            Chattr("+i", sPath);
+            try
+            {
+                Assert.Equal(2, AsNodeParser.Parse(sPath).AsNode.m_ChildNodes.Count);
+            }
+            finally
+            {
+                Chattr("-i", sPath);
+                File.SetAttributes(sPath, FileAttributes.Normal);
+                File.Delete(sPath);
+            }
+        }
+
+        private static void Chattr(string p_sFlag, string p_sPath)
+        {
+            try
+            {
+                using (Process pProcess = Process.Start(new ProcessStartInfo("chattr", p_sFlag + " \"" + p_sPath + "\"") { UseShellExecute = false }))
+                    pProcess.WaitForExit();
+            }
+            catch (Win32Exception)
+            {
+                // No chattr here: the read-only attribute alone has to do.
+            }
         }
 
         private static AsProperty Property(short id, object value)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
@@ -57,27 +58,43 @@ namespace JallaLio.Tests
         [Fact]
         public void DeviceDiscovery_CollectsRepliesUntilStoppedAfterTheNextDatagram()
         {
-            var pDevices = DeviceConnection.getDeviceList();
+            Dictionary<string, CastedDeviceInfo> Devices() => DeviceConnection.getDeviceList();
             DeviceConnection.DeviceDiscovery("discover");
             // The listener thread may not be bound yet, so the reply is sent until it is taken.
-            Assert.True(WaitFor(() => { Reply(Device(1, "Room A", "yes")); return pDevices.Count == 1; }));
-            Assert.Equal(new object[] { "Room A", "127.0.0.1", STATE.BUSY }, new object[] { pDevices["1"].m_sName, pDevices["1"].m_sIP, pDevices["1"].m_nState });
+            Assert.True(WaitFor(() => { Reply(Device(1, "Room A", "yes")); return Devices().Count == 1; }));
+            Assert.Equal(new object[] { "Room A", "127.0.0.1", STATE.BUSY }, new object[] { Devices()["1"].m_sName, Devices()["1"].m_sIP, Devices()["1"].m_nState });
 
             Reply("not json");
             Reply(Device(1, "Room A2", "no"));
-            Assert.True(WaitFor(() => pDevices["1"].m_sName == "Room A2"));
-            Assert.Equal(STATE.IDLE, pDevices["1"].m_nState);
+            Assert.True(WaitFor(() => Devices()["1"].m_sName == "Room A2"));
+            Assert.Equal(STATE.IDLE, Devices()["1"].m_nState);
+
+            // The list handed out can be enumerated while the listener adds replies.
+            using (var pEnum = Devices().GetEnumerator())
+            {
+                Assert.True(pEnum.MoveNext());
+                Reply(Device(2, "Room B", "no"));
+                Assert.True(WaitFor(() => Devices().Count == 2));
+                Assert.False(pEnum.MoveNext());
+            }
+
+            // A discovery right after StopDiscovery, before any datagram, keeps the listener.
+            DeviceConnection.StopDiscovery();
+            DeviceConnection.DeviceDiscovery("discover");
+            Reply(Device(3, "Room C", "no"));
+            Reply(Device(4, "Room D", "no"));
+            Assert.True(WaitFor(() => Devices().Count == 4));
 
             DeviceConnection.StopDiscovery();
-            Reply(Device(2, "Room B", "no"));
-            Assert.True(WaitFor(() => pDevices.Count == 2));
-            Reply(Device(3, "Room C", "no"));
+            Reply(Device(5, "Room E", "no"));
+            Assert.True(WaitFor(() => Devices().Count == 5));
+            Reply(Device(6, "Room F", "no"));
             Thread.Sleep(300);
-            Assert.False(pDevices.ContainsKey("3"));
+            Assert.False(Devices().ContainsKey("6"));
 
             // A new discovery starts a new listener only once the old one has ended; it clears
             // the list.
-            Assert.True(WaitFor(() => { DeviceConnection.DeviceDiscovery("discover"); return pDevices.Count == 0; }));
+            Assert.True(WaitFor(() => { DeviceConnection.DeviceDiscovery("discover"); return Devices().Count == 0; }));
             DeviceConnection.StopDiscovery();
             Reply("end");
         }

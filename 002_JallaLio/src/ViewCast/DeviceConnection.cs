@@ -105,6 +105,9 @@ namespace ViewCast
 
         public static void DeviceDiscovery(string stringCommand)
         {
+            // Set before the broadcast, so a listener that StopDiscovery asked to end, and that is
+            // still waiting, keeps running for the replies to this one.
+            _enableListener = true;
             byte[] sendData = Encoding.ASCII.GetBytes(stringCommand);
             IPHostEntry host = Dns.GetHostEntry(Dns.GetHostName());
             foreach (IPAddress ip in host.AddressList)
@@ -134,8 +137,8 @@ namespace ViewCast
             // starts, so repeated calls just broadcast again and keep the devices already found.
             if (_threadListener == null)
             {
-                m_Devices.Clear();
-                _enableListener = true;
+                lock (m_Devices)
+                    m_Devices.Clear();
                 _threadListener = new Thread(ThreadListener)
                 {
                     IsBackground = true
@@ -146,8 +149,9 @@ namespace ViewCast
 
         public static Dictionary<string, CastedDeviceInfo> getDeviceList()
         {
-            // This is the same dictionary the listener thread writes to, not a copy.
-            return m_Devices;
+            // A copy, so the caller can read it while the listener thread adds replies.
+            lock (m_Devices)
+                return new Dictionary<string, CastedDeviceInfo>(m_Devices);
         }
 
         private static void ThreadListener()
@@ -171,9 +175,7 @@ namespace ViewCast
                 // Receive overwrites clientEp with the sender's address, which becomes the device
                 // IP.
                 byte[] receiveData = _udpClient.Receive(ref clientEp);
-                string result = "";
-                foreach (byte code in receiveData)
-                    result += (char)code;
+                string result = Encoding.UTF8.GetString(receiveData);
                 try
                 {
                     dynamic manifest = JsonConvert.DeserializeObject(result);
@@ -188,7 +190,8 @@ namespace ViewCast
 
                     // Keyed by deviceId, so a repeated reply replaces the earlier entry for that
                     // device.
-                    m_Devices[deviceId.ToString()] = device;
+                    lock (m_Devices)
+                        m_Devices[deviceId.ToString()] = device;
                 }
                 catch (Exception ex)
                 {

@@ -87,6 +87,7 @@ namespace ViewCast
             {
                 if (reqStream != null) reqStream.Close();
                 if (reader != null) reader.Close();
+                if (resp != null) resp.Close();
             }
         }
 

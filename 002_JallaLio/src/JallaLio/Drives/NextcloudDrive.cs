@@ -263,7 +263,7 @@ namespace JallaLio.Drives
                                                             if (pProp.Name.Equals("oc:fileid"))
                                                                 pItem.m_sFileID = pProp.InnerText;
                                                             else if (pProp.Name.Equals("oc:size"))
-                                                                pItem.m_nSize = System.Convert.ToInt32(pProp.InnerText);
+                                                                pItem.m_nSize = System.Convert.ToInt64(pProp.InnerText);
                                                             else if (pProp.Name.Equals("d:getcontenttype"))
                                                                 pItem.m_sMimeType = pProp.InnerText;
                                                             else if (pProp.Name.Equals("d:getlastmodified"))
@@ -455,7 +455,7 @@ namespace JallaLio.Drives
                 string sFilename = p_sDestFilePath.Substring(p_sDestFilePath.LastIndexOf('/') + 1);
                 const int chunkSize = 1048576; // 1*1024*1024
                 int numChunks = (int)Math.Ceiling((double)p_stream.Length / chunkSize);
-                if (numChunks == 1)
+                if (numChunks <= 1)
                 {
                     bool bRet = await m_pClient.Upload(sDir, p_stream, sFilename);
                     if (bRet && p_bReportProgress)
@@ -563,6 +563,8 @@ namespace JallaLio.Drives
             }
 
             List<FileItem> pItems = await ListFolderAndFile("/myViewBoard", new List<string>(), true);
+            if (pItems == null)
+                return null;
             foreach (FileItem pItem in pItems)
             {
                 if (pItem.Name.Equals(QR_SHARE, StringComparison.CurrentCultureIgnoreCase))

@@ -48,7 +48,7 @@ namespace JallaLio.Flipchart
         /// </summary>
         public static AsNodeParser Parse(string path)
         {
-            using (FileStream fs = System.IO.File.Open(path, FileMode.Open))
+            using (FileStream fs = System.IO.File.Open(path, FileMode.Open, FileAccess.Read))
             {
                 return Parse(fs);
             }

@@ -86,6 +86,7 @@ namespace JallaLio.Integrations
             catch(WebException ex)
             {
                 Console.WriteLine(ex.Message);
+                if (ex.Response != null) ex.Response.Dispose();
                 return false;
             }
             finally
@@ -165,6 +166,7 @@ namespace JallaLio.Integrations
                     else
                     {
                         result.ResponseMessage = e.Message;
+                        resp.Dispose();
                     }
                 }
                 else
@@ -282,7 +284,7 @@ namespace JallaLio.Integrations
 
         /// <summary>
         /// Behaves like the overload above, but the request stream and response stay open until the
-        /// finally block.
+        /// finally block. Cancelling token aborts the request, which then fails with 451.
         /// </summary>
         public static bool SendJSon(string p_sCompleteURL, string p_sMethod, string p_sContent, ref int p_nHttpStatusCode, ref string p_sResponse, string p_sToken, CancellationToken token, bool p_bBearerToken = true, bool youtubeHeader = false)
         {
@@ -313,6 +315,7 @@ namespace JallaLio.Integrations
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 
             }
+            CancellationTokenRegistration pCancelRegistration = token.Register(request.Abort);
             try
             {
                 if (p_sMethod.Equals("GET") != true)
@@ -357,6 +360,7 @@ namespace JallaLio.Integrations
             }
             finally
             {
+                pCancelRegistration.Dispose();
                 newStream?.Dispose();
                 responseReader?.Dispose();
                 webResponse?.Dispose();
@@ -403,8 +407,9 @@ namespace JallaLio.Integrations
                     return responseBody;
                 }          
             }
-            catch (WebException)
+            catch (WebException ex)
             {
+                if (ex.Response != null) ex.Response.Dispose();
                 return string.Empty;
             }
             finally
