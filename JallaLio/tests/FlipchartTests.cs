@@ -117,7 +117,7 @@ namespace JallaLio.Tests
             {
                 m_ObjectId = 5,
                 m_TypeId = (short)AsObjectTypeId.AsShape,
-                m_Refernece = new AsNode { m_NodeId = 3 },
+                m_Reference = new AsNode { m_NodeId = 3 },
                 m_Connection = new AsConnection { m_ObjectId = 9, m_ObjectTypeId = (short)AsObjectTypeId.AsPage }
             };
             pShape.m_PropertyArray.Add(Property((short)AsShapePropertyId.asName, "Box"));

@@ -71,8 +71,8 @@ namespace JallaLio.Flipchart
             result += "Type[" + ToString((AsObjectTypeId)asObject.m_TypeId) + "] ";
             // The reference line appears only when a reference exists. The number shown is the
             // referenced node's id, not this object's id.
-            if (asObject.m_Refernece != null)
-                result += "Reference[" + asObject.m_Refernece.m_NodeId.ToString() + "] ";
+            if (asObject.m_Reference != null)
+                result += "Reference[" + asObject.m_Reference.m_NodeId.ToString() + "] ";
             // Count() is the LINQ extension. It runs again in every loop test below. On an
             // ICollection<T> it reads the stored count, and on any other sequence it enumerates
             // the whole sequence each time.
@@ -97,7 +97,7 @@ namespace JallaLio.Flipchart
                 // a type that has no table.
                 result += "Name[" + ToString(
                     (AsObjectTypeId)asObject.m_TypeId,
-                    (int)asObject.m_PropertyArray[i].m_Id) + "] ";
+                    asObject.m_PropertyArray[i].m_Id) + "] ";
                 // m_Variant and its m_Object must be non-null. GetType() on a null m_Object throws
                 // NullReferenceException and ends the whole dump, including the text already
                 // built.
@@ -114,31 +114,31 @@ namespace JallaLio.Flipchart
                     // dumped with its own properties, indented two spaces further. That nested
                     // text always ends in a newline, so the closing quote and bracket start the
                     // next line.
-                    result += "Value[\"" + ToString((AsObject)(AsResourceRegister)asVariant.m_Object,
+                    result += "Value[\"" + ToString((AsObject)asVariant.m_Object,
                         prefix + "  ") + "\"] ";
                 }
                 else if (asVariant.m_Object.GetType() == typeof(AsInk))
                 {
                     // Same expansion as above for an ink value held in a property.
-                    result += "Value[\"" + ToString((AsObject)(AsInk)asVariant.m_Object,
+                    result += "Value[\"" + ToString((AsObject)asVariant.m_Object,
                         prefix + "  ") + "\"] ";
                 }
                 else if (asVariant.m_Object.GetType() == typeof(AsOrigin))
                 {
                     // Same expansion as above for an origin value held in a property.
-                    result += "Value[\"" + ToString((AsObject)(AsOrigin)asVariant.m_Object,
+                    result += "Value[\"" + ToString((AsObject)asVariant.m_Object,
                         prefix + "  ") + "\"] ";
                 }
                 else if (asVariant.m_Object.GetType() == typeof(AsTransform))
                 {
                     // Same expansion as above for a transform value held in a property.
-                    result += "Value[\"" + ToString((AsObject)(AsTransform)asVariant.m_Object,
+                    result += "Value[\"" + ToString((AsObject)asVariant.m_Object,
                         prefix + "  ") + "\"] ";
                 }
                 else if (asVariant.m_Object.GetType() == typeof(AsLabel))
                 {
                     // Same expansion as above for a label value held in a property.
-                    result += "Value[\"" + ToString((AsObject)(AsLabel)asVariant.m_Object,
+                    result += "Value[\"" + ToString((AsObject)asVariant.m_Object,
                         prefix + "  ") + "\"] ";
                 }
                 else

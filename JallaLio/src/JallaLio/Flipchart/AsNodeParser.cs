@@ -94,10 +94,10 @@ namespace JallaLio.Flipchart
             // balance.
             do
             {
-                long pos = m_BinaryReader.PeekChar();
-                byte header;
-                if (pos == (byte)AsNodeStartEndCode.Node_EndCode ||
-                    pos == (byte)AsNodeStartEndCode.NodeBinary_EndCode)
+                long nextCode = m_BinaryReader.PeekChar();
+                byte code;
+                if (nextCode == (byte)AsNodeStartEndCode.Node_EndCode ||
+                    nextCode == (byte)AsNodeStartEndCode.NodeBinary_EndCode)
                 {
                     nNesting--;
                     if (nNesting <= 0)
@@ -118,8 +118,8 @@ namespace JallaLio.Flipchart
                 }
                 else
                 {
-                    header = m_BinaryReader.ReadByte();
-                    if (header == (byte)AsNodeStartEndCode.Node_StartCode)
+                    code = m_BinaryReader.ReadByte();
+                    if (code == (byte)AsNodeStartEndCode.Node_StartCode)
                     {
                         // After the code byte come a 4-byte id, a 2-byte type and a 4-byte file
                         // id, 10 bytes in all. A repeated id overwrites its earlier map entry.
@@ -137,7 +137,7 @@ namespace JallaLio.Flipchart
                         curNode.m_ChildNodes.Add(subNode);
                         curNode = subNode;
                     }
-                    else if (header == (byte)AsNodeStartEndCode.SoftNode_StartCode)
+                    else if (code == (byte)AsNodeStartEndCode.SoftNode_StartCode)
                     {
                         // A soft node carries only an id, so it gets no type, no map entry and no
                         // children.

@@ -33,7 +33,7 @@ namespace JallaLio.Flipchart
     {
         public int m_ObjectId;
         public short m_TypeId;
-        public AsNode m_Refernece;
+        public AsNode m_Reference;
         public List<AsProperty> m_PropertyArray = new List<AsProperty>();
         public AsConnection m_Connection;
     }
