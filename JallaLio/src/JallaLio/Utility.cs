@@ -15,7 +15,7 @@ namespace JallaLio
         /// The extension of a file name in lower case with its dot, such as ".png". Gives "" when
         /// the name has no extension or is not a valid path, and never throws.
         /// </summary>
-        public static string GetExtensionSaveVersion(string p_sName)
+        public static string GetExtensionSafeVersion(string p_sName)
         {
             try
             {

@@ -157,7 +157,7 @@ namespace JallaLio.Drives
                         continue;
                     }
 
-                    if (!pItem.IsCollection && !p_bFolderOnly && p_pAllowFileTypes.Contains(Utility.GetExtensionSaveVersion(pItem.DisplayName))) //file
+                    if (!pItem.IsCollection && !p_bFolderOnly && p_pAllowFileTypes.Contains(Utility.GetExtensionSafeVersion(pItem.DisplayName))) //file
                         pFileItems.Add(Convert(pItem));
                 }
 
@@ -230,9 +230,9 @@ namespace JallaLio.Drives
                         HttpResponseMessage response = await httpClient.SendAsync(request);
                         if (response.IsSuccessStatusCode)
                         {
-                            Stream sResponse = await response.Content.ReadAsStreamAsync();
+                            Stream pResponseStream = await response.Content.ReadAsStreamAsync();
                             XmlDocument pXmlDoc = new XmlDocument();
-                            pXmlDoc.LoadXml(new StreamReader(sResponse).ReadToEnd());
+                            pXmlDoc.LoadXml(new StreamReader(pResponseStream).ReadToEnd());
                             List<FileItem> pItems = new List<FileItem>();
                             foreach (XmlNode pNode in pXmlDoc.ChildNodes)
                             {
@@ -280,7 +280,7 @@ namespace JallaLio.Drives
                                             pItem.Thumbnail = new BitmapImage(new Uri("pack://application:,,,/resources/Icons/96x96/SubMenu_File/Folder_On.png", UriKind.RelativeOrAbsolute));
                                             pItems.Add(pItem);
                                         }
-                                        else if (!pItem.m_bIsFolder && !p_bFolderOnly && p_pAllowFileTypes.Contains(Utility.GetExtensionSaveVersion(pItem.Name))) //file
+                                        else if (!pItem.m_bIsFolder && !p_bFolderOnly && p_pAllowFileTypes.Contains(Utility.GetExtensionSafeVersion(pItem.Name))) //file
                                         {
                                             pItem.Thumbnail = FileItem.AssignFileIcon(pItem.Name, "pack://application:,,,/resources/Icons/96x96/MainWindow/Nextcloud_On.png");
                                             pItems.Add(pItem);
@@ -314,17 +314,17 @@ namespace JallaLio.Drives
                 return null;
             }
 
-            FileStream f = null;
+            FileStream pFile = null;
             try
             {
                 string sFilePath = CreateLocalTmpFolder() + "\\" + p_sFileName;
-                f = new FileStream(sFilePath, FileMode.Create, FileAccess.ReadWrite);
+                pFile = new FileStream(sFilePath, FileMode.Create, FileAccess.ReadWrite);
 
                 Item pFileInfo = await m_pClient.GetFile(p_sSrcFilePath);
                 long fileSize = pFileInfo.ContentLength.Value;
-                const int sizeChuck = 1048576;
-                byte[] buffer = new byte[sizeChuck];
-                int nChuckLength = 0;
+                const int sizeChunk = 1048576;
+                byte[] buffer = new byte[sizeChunk];
+                int nChunkLength = 0;
                 using (Stream pStream = await m_pClient.Download(p_sSrcFilePath))
                 {
                     if (m_pTransmitCancel != null)
@@ -334,12 +334,12 @@ namespace JallaLio.Drives
 
                     do
                     {
-                        nChuckLength = await pStream.ReadAsync(buffer, 0, sizeChuck, m_pTransmitCancel.Token);
-                        f.Write(buffer, 0, nChuckLength);
-                        OnTransmitProgressUpdated(100f * f.Length / fileSize);
-                    } while (nChuckLength > 0);
+                        nChunkLength = await pStream.ReadAsync(buffer, 0, sizeChunk, m_pTransmitCancel.Token);
+                        pFile.Write(buffer, 0, nChunkLength);
+                        OnTransmitProgressUpdated(100f * pFile.Length / fileSize);
+                    } while (nChunkLength > 0);
 
-                    f.Flush();
+                    pFile.Flush();
 
                     GoogleAnalyticsSingleton.Instance.EventDownloadFromNextcloudFile();
                 }
@@ -368,10 +368,10 @@ namespace JallaLio.Drives
             }
             finally
             {
-                if (f != null)
+                if (pFile != null)
                 {
-                    f.Close();
-                    f.Dispose();
+                    pFile.Close();
+                    pFile.Dispose();
                 }
             }
         }
