@@ -49,7 +49,7 @@ namespace ScreenRecorder
         /// Filled by GetAllScreenWindowRect and read by GetmenuScreenBorder, which returns
         /// Rect.Empty until it has been filled.
         /// </summary>
-        public static Rect[] screenRectinWidnow; //for all screen's workarea in window, not DIU, so to divide dpi to get DUI rect
+        public static Rect[] screenRectInWindow; //for all screen's workarea in window, not DIU, so to divide dpi to get DUI rect
         public static double screendpi = 0;
 
         public static bool isPrimaryRight = false;
@@ -58,33 +58,33 @@ namespace ScreenRecorder
 
         /// <summary>
         /// Needs Application.Current.MainWindow. As a side effect it sets screendpi and PrimaryRect
-        /// and rebuilds screenRectinWidnow.
+        /// and rebuilds screenRectInWindow.
         /// </summary>
         public static Rect GetAllScreenWindowRect()
         {
-            System.Collections.Generic.List<System.Windows.Forms.Screen> ls = System.Windows.Forms.Screen.AllScreens.ToList<System.Windows.Forms.Screen>();
+            System.Collections.Generic.List<System.Windows.Forms.Screen> screens = System.Windows.Forms.Screen.AllScreens.ToList<System.Windows.Forms.Screen>();
             double left = 10;
             double top = 10;
-            for (int i = 0; i < ls.Count; i++)
+            for (int i = 0; i < screens.Count; i++)
             {
-                System.Windows.Forms.Screen ss = ls[i];
+                System.Windows.Forms.Screen screen = screens[i];
                 // Every screen is divided by the main window's scale factor, for example 1.5 at
                 // 150%, so a 2880-pixel-wide primary screen becomes 1920 wide in PrimaryRect.
                 double dpi = screendpi = GetDpiSetting(System.Windows.Application.Current.MainWindow);
-                if (ss.Bounds.Left < left) left = ss.Bounds.Left / dpi; //Virtual Position in WPF DUI is via dirvided by DPI(system scaling factor)
-                if (ss.Bounds.Top < top) top = ss.Bounds.Top / dpi;
-                if (ss.Primary == true)
+                if (screen.Bounds.Left < left) left = screen.Bounds.Left / dpi; //Virtual Position in WPF DUI is via dirvided by DPI(system scaling factor)
+                if (screen.Bounds.Top < top) top = screen.Bounds.Top / dpi;
+                if (screen.Primary == true)
                 {
-                    PrimaryRect.Width = ss.Bounds.Width / dpi;
-                    PrimaryRect.Height = ss.Bounds.Height / dpi;
-                    PrimaryRect.X = ss.Bounds.Left / dpi;
-                    PrimaryRect.Y = ss.Bounds.Top / dpi;
+                    PrimaryRect.Width = screen.Bounds.Width / dpi;
+                    PrimaryRect.Height = screen.Bounds.Height / dpi;
+                    PrimaryRect.X = screen.Bounds.Left / dpi;
+                    PrimaryRect.Y = screen.Bounds.Top / dpi;
                 }
             }
-            screenRectinWidnow = new System.Windows.Rect[ls.Count];
-            for (int i = 0; i < ls.Count; i++)
+            screenRectInWindow = new System.Windows.Rect[screens.Count];
+            for (int i = 0; i < screens.Count; i++)
             {
-                screenRectinWidnow[i] = new System.Windows.Rect(ls[i].Bounds.Left, ls[i].Bounds.Top, ls[i].Bounds.Width, ls[i].Bounds.Height);//for all screen's workarea in window, not DIU, so do nothing to divide dpi directly
+                screenRectInWindow[i] = new System.Windows.Rect(screens[i].Bounds.Left, screens[i].Bounds.Top, screens[i].Bounds.Width, screens[i].Bounds.Height);//for all screen's workarea in window, not DIU, so do nothing to divide dpi directly
             }
             // SystemParameters already gives the virtual screen in device-independent units, so no
             // division is done here.
@@ -97,7 +97,7 @@ namespace ScreenRecorder
         /// </summary>
         public static Rect GetmenuScreenBorder(Point pt)
         {
-            if (screenRectinWidnow != null) foreach (System.Windows.Rect r in screenRectinWidnow) if (r.Contains(pt.X * screendpi, pt.Y * screendpi)) return new System.Windows.Rect(r.Left / screendpi, r.Top / screendpi, r.Width / screendpi, r.Height / screendpi);
+            if (screenRectInWindow != null) foreach (System.Windows.Rect r in screenRectInWindow) if (r.Contains(pt.X * screendpi, pt.Y * screendpi)) return new System.Windows.Rect(r.Left / screendpi, r.Top / screendpi, r.Width / screendpi, r.Height / screendpi);
             return System.Windows.Rect.Empty;
         }
         public static Rect GetScreenRectByWindow(Window p_win)
@@ -148,11 +148,11 @@ namespace ScreenRecorder
                 if (m_nCurrentTheme == Theme.EDUCATION) strResFolder = "pack://application:,,,/resources/Education/";
 
                 Image imgBtn = null;
-                var temp = new BitmapImage();
-                temp.BeginInit();
-                temp.CreateOptions = BitmapCreateOptions.PreservePixelFormat;
-                temp.UriSource = new Uri(strResFolder + p_strImgUri);
-                temp.EndInit();
+                var bitmap = new BitmapImage();
+                bitmap.BeginInit();
+                bitmap.CreateOptions = BitmapCreateOptions.PreservePixelFormat;
+                bitmap.UriSource = new Uri(strResFolder + p_strImgUri);
+                bitmap.EndInit();
 
                 if (p_btn is Button)
                 {
@@ -178,15 +178,15 @@ namespace ScreenRecorder
                     // named img inside its first ToggleButton. If the Grid is missing, the
                     // exception is caught below.
                     var grdPanel = cbb.Template.FindName(p_strImgName, cbb) as System.Windows.Controls.Grid;
-                    var childrenES = grdPanel.Children.OfType<System.Windows.Controls.Primitives.ToggleButton>().ToList<System.Windows.Controls.Primitives.ToggleButton>();
-                    if (childrenES != null && childrenES.Count > 0)
+                    var toggleButtons = grdPanel.Children.OfType<System.Windows.Controls.Primitives.ToggleButton>().ToList<System.Windows.Controls.Primitives.ToggleButton>();
+                    if (toggleButtons != null && toggleButtons.Count > 0)
                     {
-                        imgBtn = childrenES[0].Template.FindName("img", childrenES[0]) as System.Windows.Controls.Image;
+                        imgBtn = toggleButtons[0].Template.FindName("img", toggleButtons[0]) as System.Windows.Controls.Image;
                     }
                 }
                 else return;
 
-                if (imgBtn != null) imgBtn.Source = temp as ImageSource;
+                if (imgBtn != null) imgBtn.Source = bitmap;
             }
             catch (Exception ex)
             {
@@ -198,10 +198,10 @@ namespace ScreenRecorder
         /// <summary>
         /// Returns the vertical device scale: 1.0 at 96 DPI and 1.5 at 144 DPI.
         /// </summary>
-        public static double GetDpiSetting(Visual vsul)
+        public static double GetDpiSetting(Visual visual)
         {
             Matrix dpi;
-            PresentationSource presSource = PresentationSource.FromVisual(vsul);
+            PresentationSource presSource = PresentationSource.FromVisual(visual);
             if (presSource != null)
                 dpi = presSource.CompositionTarget.TransformToDevice;
             else
