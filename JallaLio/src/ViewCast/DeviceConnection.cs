@@ -156,16 +156,16 @@ namespace ViewCast
 
         private static void ThreadListener()
         {
-            UdpClient _udpClient = new UdpClient();
+            UdpClient udpClient = new UdpClient();
             IPEndPoint clientEp = new IPEndPoint(IPAddress.Any, VCAST_DEVICE_DISCOVERY_PORT);
             try
             {
-                _udpClient.Client.Bind(clientEp);
+                udpClient.Client.Bind(clientEp);
             }
             catch (Exception ex)
             {
                 JallaLio.Log4NetHelper.Instance.ErrorLog(typeof(DeviceConnection), $"{JallaLio.Log4NetHelper.Instance.GetCaller(nameof(DeviceConnection.ThreadListener))}: {ex.Message}");
-                _udpClient.Close();
+                udpClient.Close();
                 // Clearing the thread reference lets a later DeviceDiscovery start a new listener.
                 _threadListener = null;
                 return;
@@ -174,7 +174,7 @@ namespace ViewCast
             {
                 // Receive overwrites clientEp with the sender's address, which becomes the device
                 // IP.
-                byte[] receiveData = _udpClient.Receive(ref clientEp);
+                byte[] receiveData = udpClient.Receive(ref clientEp);
                 string result = Encoding.UTF8.GetString(receiveData);
                 try
                 {
@@ -198,7 +198,7 @@ namespace ViewCast
                     Console.WriteLine(ex.Message);
                 }
             }
-            _udpClient.Close();
+            udpClient.Close();
             _threadListener = null;
         }
     }

@@ -53,8 +53,8 @@ namespace ViewCast
             String strResponse = null;
             // ContentLength must equal the UTF-8 byte count, not the character count. For example,
             // "é" is one character but two bytes.
-            byte[] byteContentArry = UTF8Encoding.UTF8.GetBytes(p_sContent);
-            httpWebRequest.ContentLength = byteContentArry.Length;
+            byte[] byteContentArray = UTF8Encoding.UTF8.GetBytes(p_sContent);
+            httpWebRequest.ContentLength = byteContentArray.Length;
             HttpWebResponse resp = null;
             if (p_sCompleteURL.StartsWith("https", StringComparison.OrdinalIgnoreCase))
             {//https
@@ -67,10 +67,10 @@ namespace ViewCast
             try
             {
                 reqStream = httpWebRequest.GetRequestStream();
-                reqStream.Write(byteContentArry, 0, byteContentArry.Length);
+                reqStream.Write(byteContentArray, 0, byteContentArray.Length);
                 resp = (HttpWebResponse)httpWebRequest.GetResponse();
-                System.IO.Stream reponseStream = resp.GetResponseStream();
-                reader = new System.IO.StreamReader(reponseStream);
+                System.IO.Stream responseStream = resp.GetResponseStream();
+                reader = new System.IO.StreamReader(responseStream);
                 strResponse = reader.ReadToEnd();
                 p_nHttpStatusCode = (int)resp.StatusCode;
                 // Any status below 400 counts as success, including 3xx.
