@@ -19,8 +19,8 @@ namespace JallaLio.Integrations
     {
         public static string GetAuthCodeFromRedirectURL(string p_sURL)
         {
-            string[] ar = p_sURL.Split(new char[] { '?', '&' });
-            foreach(string s in ar)
+            string[] parts = p_sURL.Split(new char[] { '?', '&' });
+            foreach(string s in parts)
             {
                 if(s.StartsWith("code=", System.StringComparison.CurrentCultureIgnoreCase))
                 {
@@ -385,7 +385,6 @@ namespace JallaLio.Integrations
             request.ContentType = "application/json";
             byte[] byteArray = System.Text.Encoding.UTF8.GetBytes("");
             request.ContentLength = byteArray.Length;
-            Stream newStream = null;
             StreamReader responseReader = null;
             if (string.IsNullOrEmpty(x_vs_proxy))
                 request.Headers.Add("X-Vs-Proxy", "1");
@@ -414,7 +413,6 @@ namespace JallaLio.Integrations
             }
             finally
             {
-                if(newStream != null) newStream.Dispose();
                 if (responseReader != null) responseReader.Dispose();
             }
         }
