@@ -267,14 +267,14 @@ namespace InstallAPI
         {
             try
             {
-                string tempPath = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), @"Microsoft\Internet Explorer\Quick Launch\User Pinned\TaskBar");
+                string taskBarPath = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), @"Microsoft\Internet Explorer\Quick Launch\User Pinned\TaskBar");
 
                 string workPath = session["CommonAppDataFolder"] + session["Manufacturer"] + "\\vBoard";
                 if (System.IO.Directory.Exists(workPath))
                     System.IO.Directory.Delete(workPath, true);
 
                 //remove shortcuts pinned in taskbar
-                var filesToRemove = (System.IO.Directory.Exists(tempPath) ? System.IO.Directory.GetFiles(tempPath) : new string[0]).Where(s => s.Contains("Whiteboard") || s.Contains("myViewboard") || s.Contains("myViewBoard Whiteboard") || s.Contains("myViewBoard for Windows"));
+                var filesToRemove = (System.IO.Directory.Exists(taskBarPath) ? System.IO.Directory.GetFiles(taskBarPath) : new string[0]).Where(s => s.Contains("Whiteboard") || s.Contains("myViewboard") || s.Contains("myViewBoard Whiteboard") || s.Contains("myViewBoard for Windows"));
 
                 foreach (string file in filesToRemove)
                 {
@@ -333,10 +333,10 @@ namespace InstallAPI
                 td.Settings.Compatibility = TaskCompatibility.V2_3;
                 session.Log($"lowsupportversion ={td.LowestSupportedVersion}");
                 session.Log($"compatibility ={td.Settings.Compatibility}");
-                var olderversion = TaskService.Instance.HighestSupportedVersion;
-                session.Log($"version = {olderversion}");
-                var vv = td.RegistrationInfo.Version;
-                session.Log($"vv = {vv}");
+                var highestVersion = TaskService.Instance.HighestSupportedVersion;
+                session.Log($"version = {highestVersion}");
+                var registrationVersion = td.RegistrationInfo.Version;
+                session.Log($"vv = {registrationVersion}");
                 TaskFolder fld = TaskService.Instance.RootFolder;
                 session.Log($"Root folder tasks {fld.Tasks.Count}");
                 // The DailyTrigger argument is the interval in days between trigger days.
@@ -355,9 +355,9 @@ namespace InstallAPI
                 session.Log("RandomTaskSchedule successful");
 
             }
-            catch(Exception exy)
+            catch(Exception ex)
             {
-                session.Log($"RandomTaskSchedule exception ={exy}");
+                session.Log($"RandomTaskSchedule exception ={ex}");
             }
 
         }
@@ -412,7 +412,6 @@ namespace InstallAPI
                 }
 
                 session.Log("ExistInTaskBar=" + session["ExistInTaskBar"]);
-                var regKey = "HKEY_CURRENT_USER\\Software\\Microsoft\\Windows\\CurrentVersion\\Explorer\\Taskband";
                 var regFile = session["TempFolder"] + "7062779c-c0db-4ad2-b784-4dfa17030b28.reg";
                 session.Log("regFile=" + regFile);
                 if (session["ExistInTaskBar"] != "0")
@@ -477,8 +476,6 @@ namespace InstallAPI
             {
                 session.Log("restorepin");
 
-                string regFilePath = session["TempFolder"] + "7062779c-c0db-4ad2-b784-4dfa17030b28.reg";
-
                 // The plain concatenation relies on APPDIR ending with a separator.
                 string sourcefile = session["APPDIR"] + @"myViewBoard.lnk";
 
@@ -514,12 +511,12 @@ namespace InstallAPI
         /// </summary>
         private static void DeleteTempFiles(Session session)
         {
-            string tempFolder = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), @"Microsoft\Internet Explorer\Quick Launch\User Pinned\TaskBar\Tombstones"); ;
+            string tombstonesFolder = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), @"Microsoft\Internet Explorer\Quick Launch\User Pinned\TaskBar\Tombstones");
             string regFilePath = session["TempFolder"] + "7062779c-c0db-4ad2-b784-4dfa17030b28.reg";
 
             if (File.Exists(regFilePath))
                 File.Delete(regFilePath);
-            var filesToRemove = (Directory.Exists(tempFolder) ? Directory.GetFiles(tempFolder) : new string[0]).Where(s => s.Contains("Whiteboard") || s.Contains("myViewboard") || s.Contains("myViewBoard Whiteboard") || s.Contains("myViewBoard for Windows"));
+            var filesToRemove = (Directory.Exists(tombstonesFolder) ? Directory.GetFiles(tombstonesFolder) : new string[0]).Where(s => s.Contains("Whiteboard") || s.Contains("myViewboard") || s.Contains("myViewBoard Whiteboard") || s.Contains("myViewBoard for Windows"));
 
 
             foreach (string file in filesToRemove)
@@ -603,7 +600,6 @@ namespace InstallAPI
                         writer.Close();
                         break;
                     case RegistryValueKind.MultiString:
-                        string[] strMRegVal = (string[])regKey.GetValue(name);
                         break;
                     case RegistryValueKind.Binary:
                         using (var br = new System.IO.BinaryWriter(file))
