@@ -120,9 +120,9 @@ namespace JallaLio.CustomControls
         {
             // Typed text must match a key exactly, including case. Otherwise the last committed
             // name is restored.
-            foreach(var temp in TextFontFamilies)
+            foreach(var font in TextFontFamilies)
             {
-                if (temp.Key.Equals(fontcombox.Text))
+                if (font.Key.Equals(fontcombox.Text))
                 {
                     return;
                 }
