@@ -340,7 +340,7 @@ namespace InstallAPI
                 TaskFolder fld = TaskService.Instance.RootFolder;
                 session.Log($"Root folder tasks {fld.Tasks.Count}");
                 // The DailyTrigger argument is the interval in days between trigger days.
-                DailyTrigger dt = (DailyTrigger)td.Triggers.Add(new DailyTrigger(15));
+                DailyTrigger dt = td.Triggers.Add(new DailyTrigger(15));
                 dt.Repetition.Duration = TimeSpan.FromDays(1);
                 // On each trigger day the action repeats hourly for a full day. Example: a start
                 // at 00:23 gives runs at 00:23, 01:23, … 23:23.
