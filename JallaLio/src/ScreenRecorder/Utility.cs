@@ -32,8 +32,8 @@ namespace ScreenRecorder
         /// Heights are in device-independent units. Below this is HD, from here up to
         /// FHD_TOLERATE_MAX is FHD, and from FHD_TOLERATE_MAX up is UHD.
         /// </summary>
-        private const double FHD_TOLERATE_MIN = 972.0000000000001;
-        private const double FHD_TOLERATE_MAX = 1458.0;
+        private const double FHD_TOLERATE_MIN = 720 * UI_RESL_MODE_TOLERATE_RATIO;
+        private const double FHD_TOLERATE_MAX = 1080 * UI_RESL_MODE_TOLERATE_RATIO;
 
         public enum Theme { CORPORATE, EDUCATION };
         public static Theme m_nCurrentTheme = Theme.CORPORATE;
